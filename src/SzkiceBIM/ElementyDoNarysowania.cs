@@ -366,7 +366,7 @@ namespace LC_Szkicowniki
         {
             double d1 = CDM.Dist(p1, p2);
             double d2 = Lkrotkie + LPrzerwa + Ldlugie;
-            int licMin = Convert.ToInt16((d1 + LPrzerwa) / (d2 + LPrzerwa));
+            int licMin = Math.Max(1, (int)Convert.ToInt16((d1 + LPrzerwa) / (d2 + LPrzerwa))); // co najmniej jedna kreska, gdy linia krótsza niż pół cyklu
             Ldlugie = ((d1 + Lkrotkie + 2 * LPrzerwa) / licMin) - Lkrotkie - 2 * LPrzerwa;
 
             double dlLini = Math.Sqrt(Math.Pow(p2.X - p1.X, 2d) + Math.Pow(p2.Y - p1.Y, 2d));
@@ -420,7 +420,7 @@ namespace LC_Szkicowniki
 
             double dlLini2 = CDM.Dist(p1, p2);
             double DlDoKreski = DlugLini;
-            int licMin = Convert.ToInt16((dlLini2 + LPrzerwa) / (DlDoKreski + LPrzerwa));
+            int licMin = Math.Max(1, (int)Convert.ToInt16((dlLini2 + LPrzerwa) / (DlDoKreski + LPrzerwa)));
             DlugLini = (dlLini2 / licMin) + (LPrzerwa / licMin) - LPrzerwa;
 
             while (d < dlLini)
@@ -619,7 +619,7 @@ namespace LC_Szkicowniki
             {
                 //nic nie rob
             }
-            else if (dlaLinii < dlugoscStrzalki || liczbaStrzalek == 1)
+            else if (dlaLinii < dlugoscStrzalki || liczbaStrzalek <= 1)
             {
                 DodajLinie(p1, CDM.Polar(p1, kat, dlaLinii), kolor, gr, 1, ZIndex);
                 DodajLinie(p1, CDM.Polar(p1, kat - Math.PI / 6, 0.25 * dlaLinii), kolor, gr, 1, ZIndex);
