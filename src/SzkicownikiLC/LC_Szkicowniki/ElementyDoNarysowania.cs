@@ -206,75 +206,31 @@ namespace LC_Szkicowniki
         }
         public static ElementyDoNarysowania operator +(ElementyDoNarysowania elemDoNar1, ElementyDoNarysowania elemDoNar2)
         {
-            int myCanvasH = elemDoNar1.myCanvasH;
-            int myCanvasW = elemDoNar1.myCanvasW;
-            double WSP_X = elemDoNar1.WSP_X;
-            double WSP_Y = elemDoNar1.WSP_Y;
-            Jednostki jednostkiRysunkowe = elemDoNar1._jednostkiRysunkowe;
-            Skala skala = elemDoNar1._skala;
-            ElementyDoNarysowania wynik = new ElementyDoNarysowania(myCanvasH, myCanvasW, WSP_X, WSP_Y, jednostkiRysunkowe, skala);
-            List<danePoligon> listaPoligonow1 = elemDoNar1.listaPoligonow;
-            List<danePolilinia> listaPolilinii1 = elemDoNar1.listaPolilinii;
-            List<daneLinia> listaLinii1 = elemDoNar1.listaLinii;
-            List<daneCircle> listaCircle1 = elemDoNar1.listaCircle;
-            List<daneLuk> listaLukow1 = elemDoNar1.listaLukow;
-            List<daneLabel> listaPunktow1 = elemDoNar1.listaPunktow;
-            List<daneLabel2> listaPunktow21 = elemDoNar1.listaPunktow2;
-            List<daneLabel3> listaPunktow31 = elemDoNar1.listaPunktow3;
-            List<daneTekstu> listaTekstow1 = elemDoNar1.listaTekstow;
+            ElementyDoNarysowania wynik = new ElementyDoNarysowania(elemDoNar1.myCanvasH, elemDoNar1.myCanvasW, elemDoNar1.WSP_X, elemDoNar1.WSP_Y,
+                                                                    elemDoNar1._jednostkiRysunkowe, elemDoNar1._skala);
             if (elemDoNar2 != null)
             {
-                List<danePoligon> listaPoligonow2 = elemDoNar2.listaPoligonow;
-                List<danePolilinia> listaPolilinii2 = elemDoNar2.listaPolilinii;
-                List<daneLinia> listaLinii2 = elemDoNar2.listaLinii;
-                List<daneCircle> listaCircle2 = elemDoNar2.listaCircle;
-                List<daneLuk> listaLukow2 = elemDoNar2.listaLukow;
-                List<daneLabel> listaPunktow12 = elemDoNar2.listaPunktow;
-                List<daneLabel2> listaPunktow22 = elemDoNar2.listaPunktow2;
-                List<daneLabel3> listaPunktow32 = elemDoNar2.listaPunktow3;
-                List<daneTekstu> listaTekstow2 = elemDoNar2.listaTekstow;
-
-                List<danePoligon> listaPoligonowSum = listaPoligonow1.Concat(listaPoligonow2).ToList();
-                List<danePolilinia> listaPolilinSum = listaPolilinii1.Concat(listaPolilinii2).ToList();
-                List<daneLinia> listaLiniiSum = listaLinii1.Concat(listaLinii2).ToList();
-                List<daneCircle> listaCircleSum = listaCircle1.Concat(listaCircle2).ToList();
-                List<daneLuk> listaLukowSum = listaLukow1.Concat(listaLukow2).ToList();
-                List<daneLabel> listaPunktow = listaPunktow1.Concat(listaPunktow12).ToList();
-                List<daneLabel2> listaPunktow2 = listaPunktow21.Concat(listaPunktow22).ToList();
-                List<daneLabel3> listaPunktow3 = listaPunktow31.Concat(listaPunktow32).ToList();
-                List<daneTekstu> listaTekstows = listaTekstow1.Concat(listaTekstow2).ToList();
-
-                wynik.listaPoligonow = listaPoligonowSum;
-                wynik.listaPolilinii = listaPolilinSum;
-                wynik.listaLinii = listaLiniiSum;
-                wynik.listaCircle = listaCircleSum;
-                wynik.listaLukow = listaLukowSum;
-                wynik.listaPunktow = listaPunktow;
-                wynik.listaPunktow2 = listaPunktow2;
-                wynik.listaPunktow3 = listaPunktow3;
-                wynik.listaTekstow = listaTekstows;
+                wynik.listaPoligonow = elemDoNar1.listaPoligonow.Concat(elemDoNar2.listaPoligonow).ToList();
+                wynik.listaPolilinii = elemDoNar1.listaPolilinii.Concat(elemDoNar2.listaPolilinii).ToList();
+                wynik.listaLinii = elemDoNar1.listaLinii.Concat(elemDoNar2.listaLinii).ToList();
+                wynik.listaCircle = elemDoNar1.listaCircle.Concat(elemDoNar2.listaCircle).ToList();
+                wynik.listaLukow = elemDoNar1.listaLukow.Concat(elemDoNar2.listaLukow).ToList();
+                wynik.listaPunktow = elemDoNar1.listaPunktow.Concat(elemDoNar2.listaPunktow).ToList();
+                wynik.listaPunktow2 = elemDoNar1.listaPunktow2.Concat(elemDoNar2.listaPunktow2).ToList();
+                wynik.listaPunktow3 = elemDoNar1.listaPunktow3.Concat(elemDoNar2.listaPunktow3).ToList();
+                wynik.listaTekstow = elemDoNar1.listaTekstow.Concat(elemDoNar2.listaTekstow).ToList();
             }
             else
             {
-                List<danePoligon> listaPoligonowSum = listaPoligonow1;
-                List<danePolilinia> listaPolilinSum = listaPolilinii1;
-                List<daneLinia> listaLiniiSum = listaLinii1;
-                List<daneCircle> listaCircleSum = listaCircle1;
-                List<daneLuk> listaLukowSum = listaLukow1;
-                List<daneLabel> listaPunktow = listaPunktow1;
-                List<daneLabel2> listaPunktow2 = listaPunktow21;
-                List<daneLabel3> listaPunktow3 = listaPunktow31;
-                List<daneTekstu> listaTekstows = listaTekstow1;
-
-                wynik.listaPoligonow = listaPoligonowSum;
-                wynik.listaPolilinii = listaPolilinSum;
-                wynik.listaLinii = listaLiniiSum;
-                wynik.listaCircle = listaCircleSum;
-                wynik.listaLukow = listaLukowSum;
-                wynik.listaPunktow = listaPunktow;
-                wynik.listaPunktow2 = listaPunktow2;
-                wynik.listaPunktow3 = listaPunktow3;
-                wynik.listaTekstow = listaTekstows;
+                wynik.listaPoligonow = elemDoNar1.listaPoligonow;
+                wynik.listaPolilinii = elemDoNar1.listaPolilinii;
+                wynik.listaLinii = elemDoNar1.listaLinii;
+                wynik.listaCircle = elemDoNar1.listaCircle;
+                wynik.listaLukow = elemDoNar1.listaLukow;
+                wynik.listaPunktow = elemDoNar1.listaPunktow;
+                wynik.listaPunktow2 = elemDoNar1.listaPunktow2;
+                wynik.listaPunktow3 = elemDoNar1.listaPunktow3;
+                wynik.listaTekstow = elemDoNar1.listaTekstow;
             }
             return wynik;
         }
