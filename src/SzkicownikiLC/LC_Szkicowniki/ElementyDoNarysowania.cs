@@ -375,8 +375,7 @@ namespace LC_Szkicowniki
             double Y2 = 0;
 
             double dlLini2 = CDM.Dist(p1, p2);
-            double DlDoKreski = DlugLini;
-            int licMin = Math.Max(1, (int)Convert.ToInt16((dlLini2 + LPrzerwa) / (DlDoKreski + LPrzerwa)));
+            int licMin = Math.Max(1, (int)Convert.ToInt16((dlLini2 + LPrzerwa) / (DlugLini + LPrzerwa)));
             DlugLini = (dlLini2 / licMin) + (LPrzerwa / licMin) - LPrzerwa;
 
             while (d < dlLini)
@@ -506,7 +505,6 @@ namespace LC_Szkicowniki
         public void DodajGrot(Grot rodzajGrotu, CDMPunkt p1, double ang, double angGrot, double LGrot, SolidColorBrush kolorLin, SolidColorBrush kolorWyp, 
                                 double gr, double przezr, int ZIndex)
         {
-            CDMKolekcjaPunktow punkty = new CDMKolekcjaPunktow();
             CDMPunkt p2Grotu = CDM.Polar(p1, ang - Math.PI + CDM.Deg_Rad(angGrot) / 2, LGrot, false, "");
             CDMPunkt p3Grotu = CDM.Polar(p1, ang - Math.PI - CDM.Deg_Rad(angGrot) / 2, LGrot, false, "");
 
@@ -709,8 +707,7 @@ namespace LC_Szkicowniki
                 {
                     kol = kolor;
                 }
-                CDMPunkt tt = CDM.Polar(p1, katRysKolejnychSprez, kluz);
-                Dodaj1sprezynke(tt, kat_deg, dlKreski, liczbaKresek, kol, gr, ZIndex);
+                Dodaj1sprezynke(CDM.Polar(p1, katRysKolejnychSprez, kluz), kat_deg, dlKreski, liczbaKresek, kol, gr, ZIndex);
                 kluz = kluz + rozstawSpr;
             }
         }
@@ -742,8 +739,7 @@ namespace LC_Szkicowniki
                     else
                         kol = kolor;
                 }
-                CDMPunkt tt = CDM.Polar(p1, katRysKolejnychSprez, kluz);
-                Dodaj1sprezynke(tt, kat_deg, dlKreski, liczbaKresek, kol, gr, ZIndex);
+                Dodaj1sprezynke(CDM.Polar(p1, katRysKolejnychSprez, kluz), kat_deg, dlKreski, liczbaKresek, kol, gr, ZIndex);
                 kluz = kluz + rozstawSpr;
             }
         }
@@ -962,7 +958,6 @@ namespace LC_Szkicowniki
             DodajLinie(p1, p2, kolor, gr, przezr, ZIndex);
             DodajLinie(p1, p1.PolarP(0.5 * szerUtw), kolor, gr, przezr, ZIndex);
             DodajLinie(p1, p1.PolarL(0.5 * szerUtw), kolor, gr, przezr, ZIndex);
-            double dlk_szt = 0.1 * szerUtw;
             double liczbaSztyczek = (int)(szerUtw / 0.2);
             double rozstawSztyczek = szerUtw / (liczbaSztyczek - 1);
             CDMPunkt pSztycz = new CDMPunkt(p1.X - 0.5 * szerUtw, p1.Y + 0.1);
@@ -981,7 +976,6 @@ namespace LC_Szkicowniki
 
             double Y2 = 1.8;
             double X2 = 1.35;
-            CDMPunkt psTst = new CDMPunkt(0, 0);
             for (int i = 0; i < 4; i++)
             {
                 //Wheels
@@ -1554,14 +1548,10 @@ namespace LC_Szkicowniki
             CDMPunkt kVerLine1_1 = new CDMPunkt();
             CDMPunkt kVerLine1_2 = new CDMPunkt();
             CDMPunkt kVerLine2_1 = new CDMPunkt();
-            CDMPunkt kVerLine2_2 = new CDMPunkt();
             CDMPunkt kVerLine3_1 = new CDMPunkt();
-            CDMPunkt kVerLine3_2 = new CDMPunkt();
             CDMPunkt kVerLine4_1 = new CDMPunkt();
             CDMPunkt kVerLine5_1 = new CDMPunkt();
-            CDMPunkt kVerLine6_1 = new CDMPunkt();
             CDMPunkt kVerLine7_1 = new CDMPunkt();
-            CDMPunkt kVerLine8_1 = new CDMPunkt();
 
             double ang1 = CDM.angle(p2, p1);
             double angFi = ang1 + Math.PI / 2;
