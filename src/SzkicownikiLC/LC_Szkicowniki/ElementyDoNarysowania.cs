@@ -515,11 +515,11 @@ namespace LC_Szkicowniki
                     DodajLinie(p1, p3Grotu, kolorLin, gr, przezr, ZIndex);
                     break;
                 case Grot.Zamkniety:
-                    CDMKolekcjaPunktow puntkyGrotu = new CDMKolekcjaPunktow();
-                    puntkyGrotu.Add(p1);
-                    puntkyGrotu.Add(p2Grotu);
-                    puntkyGrotu.Add(p3Grotu);
-                    DodajPoligon(puntkyGrotu, kolorWyp, kolorLin, gr, przezr, ZIndex);
+                    CDMKolekcjaPunktow punktyGrotu = new CDMKolekcjaPunktow();
+                    punktyGrotu.Add(p1);
+                    punktyGrotu.Add(p2Grotu);
+                    punktyGrotu.Add(p3Grotu);
+                    DodajPoligon(punktyGrotu, kolorWyp, kolorLin, gr, przezr, ZIndex);
                     break;
             }
         }
@@ -561,33 +561,33 @@ namespace LC_Szkicowniki
         public void DodajZestawStrzalekTarcia(CDMPunkt p1, CDMPunkt p2, SolidColorBrush kolor, double gr, int ZIndex)
         {
             double dlugoscStrzalki = 0.5; //w metrach
-            double ct = 0.25 * dlugoscStrzalki;
-            double dlaLinii = CDM.Dist(p1, p2);
+            double przerwa = 0.25 * dlugoscStrzalki;
+            double dlLini = CDM.Dist(p1, p2);
             double kat = CDM.angle(p1, p2);
-            int liczbaStrzalek = (int)(dlaLinii / (dlugoscStrzalki + ct));
+            int liczbaStrzalek = (int)(dlLini / (dlugoscStrzalki + przerwa));
             if (liczbaStrzalek > 1)
             {
-                ct = (dlaLinii - liczbaStrzalek * dlugoscStrzalki) / (liczbaStrzalek - 1);
+                przerwa = (dlLini - liczbaStrzalek * dlugoscStrzalki) / (liczbaStrzalek - 1);
             }
-            if (dlaLinii == 0)
+            if (dlLini == 0)
             {
                 //nic nie rob
             }
-            else if (dlaLinii < dlugoscStrzalki || liczbaStrzalek <= 1)
+            else if (dlLini < dlugoscStrzalki || liczbaStrzalek <= 1)
             {
-                DodajLinie(p1, CDM.Polar(p1, kat, dlaLinii), kolor, gr, 1, ZIndex);
-                DodajLinie(p1, CDM.Polar(p1, kat - Math.PI / 6, 0.25 * dlaLinii), kolor, gr, 1, ZIndex);
+                DodajLinie(p1, CDM.Polar(p1, kat, dlLini), kolor, gr, 1, ZIndex);
+                DodajLinie(p1, CDM.Polar(p1, kat - Math.PI / 6, 0.25 * dlLini), kolor, gr, 1, ZIndex);
             }
-            else if (liczbaStrzalek == 2 && dlaLinii > 3.0 * dlugoscStrzalki)
+            else if (liczbaStrzalek == 2 && dlLini > 3.0 * dlugoscStrzalki)
             {
                 liczbaStrzalek = 3;
                 dlugoscStrzalki = 0.8 * dlugoscStrzalki;
-                ct = (dlaLinii - liczbaStrzalek * dlugoscStrzalki) / (liczbaStrzalek - 1);
+                przerwa = (dlLini - liczbaStrzalek * dlugoscStrzalki) / (liczbaStrzalek - 1);
                 for (int i = 0; i < liczbaStrzalek; i++)
                 {
                     DodajLinie(p1, CDM.Polar(p1, kat, dlugoscStrzalki), kolor, gr, 1, ZIndex);
                     DodajLinie(p1, CDM.Polar(p1, kat - Math.PI / 6, 0.25 * dlugoscStrzalki), kolor, gr, 1, ZIndex);
-                    p1 = CDM.Polar(p1, kat, (dlugoscStrzalki + ct));
+                    p1 = CDM.Polar(p1, kat, (dlugoscStrzalki + przerwa));
                 }
             }
             else
@@ -596,7 +596,7 @@ namespace LC_Szkicowniki
                 {
                     DodajLinie(p1, CDM.Polar(p1, kat, dlugoscStrzalki), kolor, gr, 1, ZIndex);
                     DodajLinie(p1, CDM.Polar(p1, kat - Math.PI / 6, 0.25 * dlugoscStrzalki), kolor, gr, 1, ZIndex);
-                    p1 = CDM.Polar(p1, kat, (dlugoscStrzalki + ct));
+                    p1 = CDM.Polar(p1, kat, (dlugoscStrzalki + przerwa));
                 }
             }
 
@@ -605,8 +605,8 @@ namespace LC_Szkicowniki
         {
             double lgrot = 0.25 * wys_obc;
             double BGrot = 2 * lgrot * Math.Tan(30 * Math.PI / 180);
-            double dlaLinii = CDM.Dist(p1, p2);
-            if (dlaLinii == 0)
+            double dlLini = CDM.Dist(p1, p2);
+            if (dlLini == 0)
             {
                 //nic nie rob
             }
@@ -617,9 +617,9 @@ namespace LC_Szkicowniki
 
                 //rysuj kreski pionowe - na skrajach
 
-                double liczbaStrzalek = Math.Round(dlaLinii / (1.5 * BGrot));
-                double wys_dlr = dlaLinii / (liczbaStrzalek - 1);
-                double wys_kr = (dlaLinii / (liczbaStrzalek - 1));
+                double liczbaStrzalek = Math.Round(dlLini / (1.5 * BGrot));
+                double rozstawStrzalek = dlLini / (liczbaStrzalek - 1);
+                double odlStrzalki = (dlLini / (liczbaStrzalek - 1));
 
                 DodajStrzalke2(p1, CDM.Polar(p1, kBez, wys_obc), lgrot, kolor, gr, przezr, ZIndex);
                 DodajStrzalke2(p2, CDM.Polar(p2, kBez, wys_obc), lgrot, kolor, gr, przezr, ZIndex);
@@ -627,9 +627,9 @@ namespace LC_Szkicowniki
                 {
                     for (int i = 0; i < liczbaStrzalek - 2; i++)
                     {
-                        CDMPunkt p = CDM.Polar(p1, kat, wys_kr);
+                        CDMPunkt p = CDM.Polar(p1, kat, odlStrzalki);
                         DodajStrzalke2(p, CDM.Polar(p, kBez, wys_obc), lgrot, kolor, gr, przezr, ZIndex);
-                        wys_kr = wys_kr + wys_dlr;
+                        odlStrzalki = odlStrzalki + rozstawStrzalek;
                     }
                 }
                 DodajLinie(CDM.Polar(p1, kBez, wys_obc), CDM.Polar(p2, kBez, wys_obc), kolor, gr, przezr, ZIndex);
@@ -637,8 +637,8 @@ namespace LC_Szkicowniki
         }
         public void DodajObcRozlozoneLiniowo2(CDMPunkt p1, CDMPunkt p2, double wys_obc, double Lgrot, double Bgrot, SolidColorBrush kolor, double gr, double przezr, int ZIndex)
         {
-            double dlaLinii = CDM.Dist(p1, p2);
-            if (dlaLinii == 0)
+            double dlLini = CDM.Dist(p1, p2);
+            if (dlLini == 0)
             {
                 //nic nie rob
             }
@@ -650,9 +650,9 @@ namespace LC_Szkicowniki
                 //rysuj kreski pionowe - na skrajach
 
 
-                double liczbaStrzalek = Math.Round(dlaLinii / (1.5 * Bgrot));
-                double wys_dlr = dlaLinii / (liczbaStrzalek - 1);
-                double wys_kr = (dlaLinii / (liczbaStrzalek - 1));
+                double liczbaStrzalek = Math.Round(dlLini / (1.5 * Bgrot));
+                double rozstawStrzalek = dlLini / (liczbaStrzalek - 1);
+                double odlStrzalki = (dlLini / (liczbaStrzalek - 1));
 
                 DodajStrzalke2(p1, CDM.Polar(p1, kBez, wys_obc), Lgrot, kolor, gr, przezr, ZIndex);
                 DodajStrzalke2(p2, CDM.Polar(p2, kBez, wys_obc), Lgrot, kolor, gr, przezr, ZIndex);
@@ -660,9 +660,9 @@ namespace LC_Szkicowniki
                 {
                     for (int i = 0; i < liczbaStrzalek - 2; i++)
                     {
-                        CDMPunkt p = CDM.Polar(p1, kat, wys_kr);
+                        CDMPunkt p = CDM.Polar(p1, kat, odlStrzalki);
                         DodajStrzalke2(p, CDM.Polar(p, kBez, wys_obc), Lgrot, kolor, gr, przezr, ZIndex);
-                        wys_kr = wys_kr + wys_dlr;
+                        odlStrzalki = odlStrzalki + rozstawStrzalek;
                     }
                 }
                 DodajLinie(CDM.Polar(p1, kBez, wys_obc), CDM.Polar(p2, kBez, wys_obc), kolor, gr, przezr, ZIndex);
@@ -1141,16 +1141,16 @@ namespace LC_Szkicowniki
                 kluzpPozS = kluzpPozS + 1.5333;
             }
 
-            double lab_siwa = 40;
-            double lab_kolum = 15;
+            double Llab = 40;
+            double Hlab = 15;
 
             if (strona == "lewa")
                 DodajTekst1(CDM.Symetria(pktWst.PolarG(0.5), pktWst.PolarP(4.8).PolarG(0.5)), System.Windows.Media.Brushes.Black, System.Windows.Media.Brushes.Transparent,
-                System.Windows.Media.Brushes.Transparent, 1, 10, klasa, lab_siwa, lab_kolum, 0, 0, System.Windows.HorizontalAlignment.Center, System.Windows.VerticalAlignment.Center, 1);
+                System.Windows.Media.Brushes.Transparent, 1, 10, klasa, Llab, Hlab, 0, 0, System.Windows.HorizontalAlignment.Center, System.Windows.VerticalAlignment.Center, 1);
             else
             {
                 DodajTekst1(CDM.Symetria(pktWst.PolarG(0.5), pktWst.PolarL(4.8).PolarG(0.5)), System.Windows.Media.Brushes.Black, System.Windows.Media.Brushes.Transparent,
-                System.Windows.Media.Brushes.Transparent, 1, 10, klasa, lab_siwa, lab_kolum, 0, 0, System.Windows.HorizontalAlignment.Center, System.Windows.VerticalAlignment.Center, 1);
+                System.Windows.Media.Brushes.Transparent, 1, 10, klasa, Llab, Hlab, 0, 0, System.Windows.HorizontalAlignment.Center, System.Windows.VerticalAlignment.Center, 1);
             }
         }
         public void DodajProstokatyTS_UDLzBoku(CDMPunkt pktWst, string strona, string tekst, double LS1, double LS2, double Lcalk,
@@ -1375,20 +1375,20 @@ namespace LC_Szkicowniki
             DodajLinie(p, CDM.Polar(p, ang1, R + 0.2), kolor, gr, 1, ZIndex);
             DodajLinie(p, CDM.Polar(p, ang2, R + 0.2), kolor, gr, 1, ZIndex);
 
-            double ang;
-            double ang55;
+            double kierGrotu1;
+            double kierGrotu2;
             if (lukDir == SweepDirection.Counterclockwise)
             {
-                ang = ang1 - Math.PI / 2;
-                ang55 = ang2 + Math.PI / 2;
+                kierGrotu1 = ang1 - Math.PI / 2;
+                kierGrotu2 = ang2 + Math.PI / 2;
             }
             else
             {
-                ang = ang1 + Math.PI / 2;
-                ang55 = ang2 - Math.PI / 2;
+                kierGrotu1 = ang1 + Math.PI / 2;
+                kierGrotu2 = ang2 - Math.PI / 2;
             }
-            DodajGrot(Grot.Otwarty, P11, ang, 60, 0.25 * 40 / Mnoznik, kolor, kolor, gr, 1, ZIndex);
-            DodajGrot(Grot.Otwarty, P22, ang55, 60, 0.25 * 40 / Mnoznik, kolor, kolor, gr, 1, ZIndex);
+            DodajGrot(Grot.Otwarty, P11, kierGrotu1, 60, 0.25 * 40 / Mnoznik, kolor, kolor, gr, 1, ZIndex);
+            DodajGrot(Grot.Otwarty, P22, kierGrotu2, 60, 0.25 * 40 / Mnoznik, kolor, kolor, gr, 1, ZIndex);
             DodajLabel(CDM.Symetria(CDM.Polar(p, ang1, R + 0.2), CDM.Polar(p, ang2, R + 0.2)), kolor, nazwaZm, wartosc, czyDoEdycji, 0, 0, ZIndex + 100, opacity, fontSize, labW, labH);
         }
         public void DodajWymiar(CDMPunkt p1, CDMPunkt p2, KierOdsuniecia kier, CDMPunkt p3, SolidColorBrush kolor, string nazwaZm, string wartosc, bool czyDoEdycji,
