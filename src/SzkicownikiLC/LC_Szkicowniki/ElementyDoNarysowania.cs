@@ -106,7 +106,7 @@ namespace LC_Szkicowniki
                     wynik = 0.5 * mnoznikJednostek;
                     break;
                 case Skala.skala_1_3:
-                    wynik = 0.3333333333333333 * mnoznikJednostek;
+                    wynik = 1.0 / 3 * mnoznikJednostek;
                     break;
                 case Skala.skala_1_5:
                     wynik = 0.2 * mnoznikJednostek;
@@ -115,7 +115,7 @@ namespace LC_Szkicowniki
                     wynik = 0.1 * mnoznikJednostek;
                     break;
                 case Skala.skala_1_15:
-                    wynik = 0.06666666666666667 * mnoznikJednostek;
+                    wynik = 1.0 / 15 * mnoznikJednostek;
                     break;
                 case Skala.skala_1_20:
                     wynik = 0.05 * mnoznikJednostek;
@@ -124,7 +124,7 @@ namespace LC_Szkicowniki
                     wynik = 0.04 * mnoznikJednostek;
                     break;
                 case Skala.skala_1_30:
-                    wynik = 0.03333333333333333 * mnoznikJednostek;
+                    wynik = 1.0 / 30 * mnoznikJednostek;
                     break;
                 case Skala.skala_1_50:
                     wynik = 0.02 * mnoznikJednostek;
@@ -133,7 +133,7 @@ namespace LC_Szkicowniki
                     wynik = 0.01 * mnoznikJednostek;
                     break;
                 case Skala.skala_1_150:
-                    wynik = 0.006666666666666667 * mnoznikJednostek;
+                    wynik = 1.0 / 150 * mnoznikJednostek;
                     break;
                 case Skala.skala_1_200:
                     wynik = 0.005 * mnoznikJednostek;
